@@ -1,0 +1,7 @@
+namespace Velrelin.GoGame
+{
+    /// <summary>
+    /// Go try move result.
+    /// </summary>
+    public enum TryMoveResult {Yes, No, Error, Right, Last}
+}
