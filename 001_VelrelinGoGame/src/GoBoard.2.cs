@@ -12,7 +12,10 @@ namespace Velrelin.GoGame
         /// </summary>
         Nine = 9,
         Thirteen = 13,
-        Nineteen = 19
+        Nineteen = 19,
+        Size9 = Nine,
+        Size13 = Thirteen,
+        Size19 = Nineteen
     }
 
     /// <summary>
@@ -38,6 +41,7 @@ namespace Velrelin.GoGame
         /// </summary>
         None,
         Black,
-        White
+        White,
+        Empty = None
     }
 }

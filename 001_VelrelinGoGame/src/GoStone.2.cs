@@ -5,7 +5,7 @@ using System.Drawing.Text;
 
 namespace Velrelin.GoGame
 {
-    public class GoStone : GoItem
+    public partial class GoStone : GoItem
     {
         /// <summary>
         /// Colors of GoMarkers, depending of the stone side. [0]: GoItemSide.None...

@@ -4,25 +4,6 @@ using System.Drawing;
 namespace Velrelin.GoGame
 {
     /// <summary>
-    /// Indicates the side of a mark on the board
-    /// </summary>
-    public enum GoItemSide
-    {
-        Black,
-        White,
-    }
-
-    /// <summary>
-    /// Indicates the type of a stone
-    /// </summary>
-    public enum GoItemType
-    {
-        Normal,
-        Handicap,
-        None
-    }
-
-    /// <summary>
     /// Represents an item on the board (a stone or a mark)
     /// </summary>
     [System.ComponentModel.ToolboxItem(false)]

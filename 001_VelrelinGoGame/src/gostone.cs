@@ -45,7 +45,7 @@ namespace Velrelin.GoGame
     /// <summary>
     /// Go Stone control
     /// </summary>
-    public class GoStone : GoItem
+    public partial class GoStone : GoItem
     {
         public GoStoneColor StoneColor
         {
@@ -62,22 +62,13 @@ namespace Velrelin.GoGame
         {
             get
             {
-                // Any type other than Normal, including None, reads as Handicap.
-                return ItemType == GoItemType.Normal ? GoStoneType.Normal : GoStoneType.Handicap;
+                // Any type other than Real, a Variant or a Shadow stone, reads as Handicap.
+                return ItemType == GoItemType.Real ? GoStoneType.Normal : GoStoneType.Handicap;
             }
             set
             {
-                ItemType = value == GoStoneType.Normal ? GoItemType.Normal : GoItemType.Handicap;
+                ItemType = value == GoStoneType.Normal ? GoItemType.Real : GoItemType.Variant;
             }
-        }
-
-        public static void InitStoneBitmaps(GoBoard board, out Bitmap blackBitmap, out Bitmap whiteBitmap)
-        {
-            Rectangle rect = board.RequestBaseRect();
-            blackBitmap = new Bitmap(rect.Width, rect.Height);
-            whiteBitmap = new Bitmap(rect.Width, rect.Height);
-            DrawBitmap(GoStoneColor.Black, Graphics.FromImage(blackBitmap), rect);
-            DrawBitmap(GoStoneColor.White, Graphics.FromImage(whiteBitmap), rect);
         }
 
         /// <summary>
@@ -85,21 +76,6 @@ namespace Velrelin.GoGame
         /// </summary>
         public GoStone()
             : base() { }
-
-        public GoStone(Point position)
-            : base(position) { }
-
-        public override void Paint(Graphics g)
-        {
-
-            Bitmap blackBitmap, whiteBitmap;
-            // This standalone form builds and frees its own bitmaps. The board's paint loop shares
-            // one pair between all stones instead.
-            InitStoneBitmaps(Parent, out blackBitmap, out whiteBitmap);
-            Paint(g, blackBitmap, whiteBitmap); 
-            blackBitmap.Dispose();
-            whiteBitmap.Dispose();
-        }
 
         public void Paint(Graphics g, Image blackImage, Image whiteImage)
         {

@@ -252,14 +252,14 @@ namespace Velrelin.GoGame
 			{
 				switch (element.ElementType)
 				{
-					case SgfElementType.BranchBegin:
+					case SgfElementType.StartBranch:
 						info = null;
 						setup = null;
 						annotation = null;
 						
 						branch = branch.AddVariation();
 						break;					
-					case SgfElementType.BranchEnd:
+					case SgfElementType.EndBranch:
 						// Climbs once per branch opened implicitly by AddSgfProperty; running out
 						// of parents means the file closed more branches than it opened.
 						for (int i = branch._serviceInt; i > 0; i--)
@@ -271,7 +271,7 @@ namespace Velrelin.GoGame
 							}
 						}
 						break;
-					case SgfElementType.Node:
+					case SgfElementType.StartNode:
 						info = null;
 						setup = null;
 						annotation = null;
@@ -492,16 +492,16 @@ namespace Velrelin.GoGame
 						// first annotator gets key 1.
 						_annotators.Add(_annotators.Count, prop.Text);
 						break;
-					case SgfInfoType.BlackPlayer:
+					case SgfInfoType.BlackPlayerName:
 						info.Black.Name = prop.Text;
 						break;
-					case SgfInfoType.BlackRank:
+					case SgfInfoType.BlackPlayerRank:
 						info.Black.Rank = prop.Text;
 						break;
 					case SgfInfoType.BlackTeam:
 						info.Black.TeamName = prop.Text;
 						break;
-					case SgfInfoType.Copyright:
+					case SgfInfoType.CopyrightInfo:
 						info.Copyright = prop.Text;
 						break;
 					case SgfInfoType.Date:
@@ -540,19 +540,19 @@ namespace Velrelin.GoGame
 					case SgfInfoType.Rules:
 						info.Rules = prop.Text;
 						break;
-					case SgfInfoType.Sources:
+					case SgfInfoType.Source:
 						info.Source = prop.Text;
 						break;
-					case SgfInfoType.Time:
+					case SgfInfoType.TimeLimit:
 						info.TimeLimit = prop.Text;
 						break;
 					case SgfInfoType.User:
 						info.User = prop.Text;
 						break;
-					case SgfInfoType.WhitePlayer:
+					case SgfInfoType.WhitePlayerName:
 						info.White.Name = prop.Text;
 						break;
-					case SgfInfoType.WhiteRank:
+					case SgfInfoType.WhitePlayerRank:
 						info.White.Rank = prop.Text;
 						break;
 					case SgfInfoType.WhiteTeam:
@@ -826,10 +826,10 @@ namespace Velrelin.GoGame
 			List<int> usedKeys = _root.GetAllAnnotators();
 			
 			// Keys are collected first and removed after, because the dictionary can't change
-			// while being enumerated.
+			// while being enumerated. Key 0 always stays, as Save relies on it.
 			foreach (int key in _annotators.Keys)
 			{
-				if (usedKeys.IndexOf(key) < 0)
+				if ((key > 0) && (usedKeys.IndexOf(key) < 0))
 				{
 					allToDelete.Add(key);
 				}
@@ -888,7 +888,7 @@ namespace Velrelin.GoGame
 		bool Match(GoTreeNode node);
 	}
 	
-	public enum GoMoveType { Stone, Pass, Surrender }
+	public enum GoMoveType { Stone, Pass, Surrender, Normal = Stone, Resign = Surrender }
 
 	public interface GoTreeNode
 	{

@@ -113,7 +113,7 @@ namespace Velrelin.GoGame
 		{
 			// Field order must match Load, which reads the same fields without the leading type
 			// tag.
-			writer.Write((byte)Vals.Annotation);
+			writer.Write((byte)GoTree.SSR_NodeAnnotation);
 			writer.Write((byte)_grade);
 			writer.Write((byte)_emphasize);
 			if (null != _comment)
@@ -169,16 +169,16 @@ namespace Velrelin.GoGame
 					GoTreeMarker marker;
 					switch (markerType)
 					{
-						case (byte)Vals.MarkLabel:
+						case (byte)GoTree.SSR_MarkerLabel:
 							// The constructor values are placeholders that Load overwrites
 							// straight away.
 							marker = new GoTreeLabelMarker(new Point(), "");
 							break;
-						case (byte)Vals.MarkLine:
+						case (byte)GoTree.SSR_MarkerLine:
 							marker = new GoTreeLineMarker(new Rectangle(), SgfLineType.Line);
 							break;
-						case (byte)Vals.MarkPoint:
-							marker = new GoTreePointMarker(new Point(), SgfMarkupType.Point);
+						case (byte)GoTree.SSR_MarkerPoint:
+							marker = new GoTreePointMarker(new Point(), SgfMarkupType.Unknown);
 							break;
 						default:
 							// An unknown tag stops the load, since the size of the unread marker
@@ -202,7 +202,7 @@ namespace Velrelin.GoGame
 				{
 					case SgfAnnotation.Bad:
 						writer.Write("BM");
-						if (SgfEmphasize.Yes == _emphasize)
+						if (SgfEmphasize.Simple == _emphasize)
 						{
 							writer.Write("[1]");
 						}
@@ -216,7 +216,7 @@ namespace Velrelin.GoGame
 						break;
 					case SgfAnnotation.Even:
 						writer.Write("DM");
-						if (SgfEmphasize.Yes == _emphasize)
+						if (SgfEmphasize.Simple == _emphasize)
 						{
 							writer.Write("[1]");
 						}
@@ -225,9 +225,9 @@ namespace Velrelin.GoGame
 							writer.Write("[2]");
 						}
 						break;
-					case SgfAnnotation.Favorite:
+					case SgfAnnotation.Good:
 						writer.Write("TE");
-						if (SgfEmphasize.Yes == _emphasize)
+						if (SgfEmphasize.Simple == _emphasize)
 						{
 							writer.Write("[1]");
 						}
@@ -238,7 +238,7 @@ namespace Velrelin.GoGame
 						break;
 					case SgfAnnotation.GoodForBlack:
 						writer.Write("GB");
-						if (SgfEmphasize.Yes == _emphasize)
+						if (SgfEmphasize.Simple == _emphasize)
 						{
 							writer.Write("[1]");
 						}
@@ -249,7 +249,18 @@ namespace Velrelin.GoGame
 						break;
 					case SgfAnnotation.GoodForWhite:
 						writer.Write("GW");
-						if (SgfEmphasize.Yes == _emphasize)
+						if (SgfEmphasize.Simple == _emphasize)
+						{
+							writer.Write("[1]");
+						}
+						else
+						{
+							writer.Write("[2]");
+						}
+						break;
+					case SgfAnnotation.Hotspot:
+						writer.Write("HO");
+						if (SgfEmphasize.Simple == _emphasize)
 						{
 							writer.Write("[1]");
 						}
@@ -259,22 +270,11 @@ namespace Velrelin.GoGame
 						}
 						break;
 					case SgfAnnotation.Interesting:
-						writer.Write("HO");
-						if (SgfEmphasize.Yes == _emphasize)
-						{
-							writer.Write("[1]");
-						}
-						else
-						{
-							writer.Write("[2]");
-						}
-						break;
-					case SgfAnnotation.InTheBook:
 						writer.Write("IT[]");
 						break;
 					case SgfAnnotation.Unclear:
 						writer.Write("UC");
-						if (SgfEmphasize.Yes == _emphasize)
+						if (SgfEmphasize.Simple == _emphasize)
 						{
 							writer.Write("[1]");
 						}

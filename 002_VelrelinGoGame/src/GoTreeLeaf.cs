@@ -517,7 +517,7 @@ namespace Velrelin.GoGame
 				case SgfMarkupType.Triangle:
 					writer.Write("TR");
 					break;
-				case SgfMarkupType.Selected:
+				case SgfMarkupType.Unknown:
 					writer.Write("SL");
 					break;
 				case SgfMarkupType.WhiteTerritory:

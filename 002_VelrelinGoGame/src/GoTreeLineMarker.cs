@@ -32,7 +32,7 @@ namespace Velrelin.GoGame
 		{
 			// The type tag goes first so the annotation loader can choose this class before Load
 			// runs.
-			writer.Write((byte)Vals.MarkLine);
+			writer.Write((byte)GoTree.SSR_MarkerLine);
 			base.Save(writer);
 			// Field order here must match Load exactly, since the stream has no field names.
 			writer.Write((byte)_lineType);

@@ -235,7 +235,7 @@ namespace Velrelin.GoGame
                     if (leaf is GoTreeMove)
                     {
                         GoTreeMove move = (GoTreeMove)leaf;
-                        if (move.MoveType == GoMoveType.Play)
+                        if (move.MoveType == GoMoveType.Stone)
                         {
                             GoStone stone = new GoStone(move.Position);
                             stone.ItemType = GoItemType.Shadow;
@@ -502,13 +502,13 @@ namespace Velrelin.GoGame
                 case SgfAnnotation.GoodForWhite:
                     grade = "Good for White";
                     break;
-                case SgfAnnotation.HotSpot:
+                case SgfAnnotation.Hotspot:
                     grade = "Hotspot";
                     break;
                 case SgfAnnotation.Interesting:
                     grade = "Interesting";
                     break;
-                case SgfAnnotation.UnclearPosition:
+                case SgfAnnotation.Unclear:
                     grade = "Unclear position";
                     break;
                 case SgfAnnotation.None:
@@ -592,7 +592,7 @@ namespace Velrelin.GoGame
                         case SgfMarkupType.Cross:
                             marker = new GoCrossMarker(treeMarker.Position);
                             break;
-                        case SgfMarkupType.Selection:
+                        case SgfMarkupType.Unknown:
                             selection = new GoBoardSelection();
                             selection.Add(treeMarker.Position);
                             goBoard.AddSelection(selection);
@@ -976,7 +976,7 @@ namespace Velrelin.GoGame
             {
                 TryMoveResult result = goTreeView.TryMove(p);
                 // Try Again is offered only after a failed or local-only answer.
-                btnTryAgain.Enabled = result == TryMoveResult.Failure || result == TryMoveResult.LocalCapture || result == TryMoveResult.LocalKo;
+                btnTryAgain.Enabled = result == TryMoveResult.No || result == TryMoveResult.Error || result == TryMoveResult.Last;
             }
             if (!posChanged && e.Button == MouseButtons.Left && btnEditMode.Checked && btnMove.Checked && btnMove.Enabled)
             {
@@ -1133,7 +1133,7 @@ namespace Velrelin.GoGame
                 }
                 _nextNewItem = new GoStone(p);
                 _nextNewItem.ItemSide = goGameState.NextMoveSide;
-                _nextNewItem.ItemType = GoItemType.Ghost;
+                _nextNewItem.ItemType = GoItemType.Variant;
                 goBoard.AddItem(_nextNewItem);
             }
             else if (btnEditMode.Checked && btnMarkers.Checked && btnMarkers.Enabled)
@@ -1217,7 +1217,7 @@ namespace Velrelin.GoGame
                 {
                     _nextNewItem.ItemSide = GoItemSide.Empty;
                 }
-                _nextNewItem.ItemType = GoItemType.Ghost;
+                _nextNewItem.ItemType = GoItemType.Variant;
                 goBoard.AddItem(_nextNewItem);
             }
         }

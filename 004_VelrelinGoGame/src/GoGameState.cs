@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velrelin.GoGame;
-using Velrelin.GoTree;
 
 namespace Velrelin.GoGame
 {

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using System.ComponentModel;
 
-using Velrelin.SGF;
-
 namespace Velrelin.GoGame
 {
     /// <summary>
@@ -992,7 +990,7 @@ namespace Velrelin.GoGame
                     if (leaf is GoTreeMove)
                     {
                         GoTreeMove gtMove = (GoTreeMove)leaf;
-                        if (gtMove.MoveType == GoMoveType.Point)
+                        if (gtMove.MoveType == GoMoveType.Stone)
                         {
                             StringPoint sp = GoBoard.GetCoordinates
                                 (gtMove.Position, _tree.BoardSize);
@@ -1096,7 +1094,7 @@ namespace Velrelin.GoGame
             {
                 GoTreeLeaf leaf = GoTreeBranch.GetLeaf(mainvarNode.LeafPath);
                 if (leaf is GoTreeMove &&
-                    ((GoTreeMove)leaf).MoveType == GoMoveType.Point &&
+                    ((GoTreeMove)leaf).MoveType == GoMoveType.Stone &&
                     ((GoTreeMove)leaf).Position == position)
                 {
                     ToMainVariation(mainvarNode);
@@ -1110,7 +1108,7 @@ namespace Velrelin.GoGame
             {
                 mainLeaf = GoTreeBranch.GetLeaf(path);
                 if (mainLeaf is GoTreeMove &&
-                    ((GoTreeMove)mainLeaf).MoveType == GoMoveType.Point &&
+                    ((GoTreeMove)mainLeaf).MoveType == GoMoveType.Stone &&
                     ((GoTreeMove)mainLeaf).Position == position)
                 {
                     ToVariation(varNode, i);
@@ -1489,7 +1487,7 @@ namespace Velrelin.GoGame
                 GoTreeLeaf leaf = GoTreeBranch.GetLeaf(varList[j]);
                 if (leaf != null && 
                     leaf is GoTreeMove && 
-                    ((GoTreeMove)leaf).MoveType == GoMoveType.Point && 
+                    ((GoTreeMove)leaf).MoveType == GoMoveType.Stone && 
                     ((GoTreeMove)leaf).MoveSide == _problemSide && 
                     ((GoTreeMove)leaf).Position == position)
                 {

@@ -79,7 +79,9 @@ namespace Velrelin.GoGame
 		Bad = 6,
 		Good = 7,
 		Doubtful = 8,
-		Unclear = 9
+		Unclear = 9,
+		Normal = None,
+		Interesting = Intersting
 	}
 
 	/// <summary>
@@ -94,7 +96,8 @@ namespace Velrelin.GoGame
 		/// <summary>
 		/// Emphasized
 		/// </summary>
-		Emphasized = 2
+		Emphasized = 2,
+		Normal = Simple
 	};
 
 	/// <summary>
@@ -124,7 +127,8 @@ namespace Velrelin.GoGame
 		Triangle,
 		Dim,
 		BlackTerritory,
-		WhiteTerritory
+		WhiteTerritory,
+		Diamond = Dim
 	}
 
 	/// <summary>
