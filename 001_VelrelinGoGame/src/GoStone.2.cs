@@ -41,9 +41,9 @@ namespace Velrelin.GoGame
         /// </summary>
         static Color[] _stoneSideColor = new Color[]
                                          {
-                                             Color.White, 
+                                             Color.FromArgb(255, 100, 100),
                                              Color.Black,
-                                             Color.FromArgb(255, 100, 100)
+                                             Color.White
                                          };
 
 

@@ -492,8 +492,8 @@ namespace Velrelin.GoGame
 		}
 
 		/// <summary>
-		/// A marker type outside this switch writes only the bracketed value, with no property
-		/// name.
+		/// Every markup type has its property here: Unknown is SGF's selection (SL), and the
+		/// Diamond the editor adds shares DD with Dim.
 		/// </summary>
 		public override void ExportSgf(StreamWriter writer)
 		{

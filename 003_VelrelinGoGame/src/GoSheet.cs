@@ -79,7 +79,7 @@ namespace Velrelin.GoGame
             }
         }
 
-        private bool _lastStoneMarker;
+        private bool _lastStoneMarker = true;
         public bool LastStoneMarker
         {
             get
@@ -417,12 +417,13 @@ namespace Velrelin.GoGame
         }
 
         /// <summary>
-        /// Rebuilds the annotation pane for the current leaf. An info leaf shows the game comment.
-        /// An annotation leaf shows itself. A move shows its first annotation and resets
-        /// _moveAnnotationIndex to 0.
+        /// Rebuilds the annotation pane for the current leaf. Every new leaf starts at annotation
+        /// 0. An info leaf shows the game comment. An annotation leaf shows itself. A move shows
+        /// its first annotation.
         /// </summary>
         private void ChangeAnnotation()
         {
+            _moveAnnotationIndex = 0;
             GoTreeLeaf leaf = goGameState.Current;
             txtAnnotation.Clear();
             txtAnnotation.ForeColor = _annotationColor;
@@ -452,7 +453,6 @@ namespace Velrelin.GoGame
                     btnNextAnnotation.Enabled = move.Annotations.Count > 1;
                     if (move.Annotations.Count > 0)
                     {
-                        _moveAnnotationIndex = 0;
                         SetAnnotation(move.Annotations[0]);
                     }
                 }
