@@ -64,10 +64,11 @@ namespace Velrelin.GoGame.Tests
 
         public bool Enabled(string item) { return Get<ToolStripItem>(item).Enabled; }
 
-        /// <summary>Sends a key to the tree view, where the program handles it.</summary>
+        /// <summary>Sends a key press to the current tree node, as the keyboard does.</summary>
         public void Key(Keys key)
         {
-            Call(Tree, "ProcessCmdKey", new Message(), key);
+            Control target = Tree.CurrentNode ?? Tree;
+            Call(target, "ProcessCmdKey", Message.Create(target.Handle, 0x100, (IntPtr)(int)(key & Keys.KeyCode), IntPtr.Zero), key);
             Pump();
         }
 
