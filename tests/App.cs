@@ -50,7 +50,6 @@ namespace Velrelin.GoGame.Tests
         public T Get<T>(string field) { return Get<T>(Sheet, field); }
         public GoBoard Board { get { return Get<GoBoard>("goBoard"); } }
         public GoTreeView Tree { get { return Sheet.goTreeView; } }
-        public GoGameState State { get { return Get<GoGameState>("goGameState"); } }
         public string Annotation { get { return Get<RichTextBox>("txtAnnotation").Text; } }
         public string Info { get { return Get<RichTextBox>("txtInfo").Text; } }
         public string BoardTitle { get { return Get<ToolStripLabel>("lblInfo").Text; } }

@@ -89,8 +89,8 @@ namespace Velrelin.GoGame.Tests
                 app.Click("btnNextAnnotation");
 
                 app.Key(Keys.Down);
-                Assert.False(app.Enabled("btnPrevAnnotation"));
                 app.Click("btnMarkers");
+                Assert.False(app.Enabled("btnPrevAnnotation"));
                 app.ClickBoard("A1");
                 GoTreeMove next = (GoTreeMove)GoTreeBranch.GetLeaf(app.Node(2).LeafPath);
                 Assert.Equal(new Point(0, 8), next.Annotations.Single().Markers.Single().Position);
