@@ -137,7 +137,7 @@ namespace Velrelin.GoGame.Tests
             timer.Interval = 20;
             timer.Tick += delegate
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !(f is MainForm));
                 if (dialog == null)
                     return;
                 timer.Stop();

@@ -77,7 +77,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J3_AFileOfAnotherFormatIsRejected()
+        public void J3_AFileOfAnotherFormatIsReportedAndTheRecordStays()
         {
             using (App app = new App())
             {
@@ -85,8 +85,10 @@ namespace Velrelin.GoGame.Tests
                 string file = app.Temp(".ssr");
                 using (BinaryWriter writer = new BinaryWriter(File.Create(file)))
                     writer.Write("SGF4");
-                Exception e = Assert.ThrowsAny<ApplicationException>(() => app.Sheet.LoadSSR(file));
-                Assert.Equal("Unknown File Format", e.Message);
+                string report = null;
+                App.OnDialog<Form>(f => { report = f.Text + ": " + App.Get<string>(f, "msgbox_text"); f.Close(); });
+                App.Call(app.Form, "FileAction", new Action(() => app.Sheet.LoadSSR(file)));
+                Assert.Equal("Error: Unknown File Format", report);
                 Assert.Equal(13, app.Tree.Tree.BoardSize);
             }
         }

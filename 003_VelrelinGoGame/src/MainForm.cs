@@ -34,7 +34,7 @@ namespace Velrelin.GoGame
         {
             if (ssrOpenDialog.ShowDialog() == DialogResult.OK)
             {
-                goSheet.LoadSSR(ssrOpenDialog.FileName);
+                FileAction(() => goSheet.LoadSSR(ssrOpenDialog.FileName));
             }
         }
 
@@ -43,7 +43,9 @@ namespace Velrelin.GoGame
         /// </summary>
         private void miSave_Click(object sender, EventArgs e)
         {
-            if (!goSheet.SaveSSR())
+            bool saved = false;
+            FileAction(() => saved = goSheet.SaveSSR());
+            if (!saved)
             {
                 miSaveAs_Click(sender, e);
             }
@@ -53,7 +55,7 @@ namespace Velrelin.GoGame
         {
             if (ssrSaveDialog.ShowDialog() == DialogResult.OK)
             {
-                goSheet.SaveSSR(ssrSaveDialog.FileName);
+                FileAction(() => goSheet.SaveSSR(ssrSaveDialog.FileName));
             }
         }
 
@@ -61,7 +63,7 @@ namespace Velrelin.GoGame
         {
             if (sgfOpenDialog.ShowDialog() == DialogResult.OK)
             {
-                goSheet.ImportSGf(sgfOpenDialog.FileName);
+                FileAction(() => goSheet.ImportSGf(sgfOpenDialog.FileName));
             }
         }
 
@@ -69,7 +71,23 @@ namespace Velrelin.GoGame
         {
             if (sgfSaveDialog.ShowDialog() == DialogResult.OK)
             {
-                goSheet.ExportSgf(sgfSaveDialog.FileName);
+                FileAction(() => goSheet.ExportSgf(sgfSaveDialog.FileName));
+            }
+        }
+
+        /// <summary>
+        /// A file that can't be read or written, or a save with no record, is reported and the
+        /// record shown stays as it was.
+        /// </summary>
+        private void FileAction(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
