@@ -217,8 +217,10 @@ namespace Velrelin.GoGame.Tests
                 use(2, null, "btnDelete");
                 Assert.Equal("Info Comment C3 Setup D3", app.Nodes);
                 use(3, null, "btnDelete");
+                Assert.True(menu.DeleteNodeMode);
                 Assert.Equal("Info Comment C3 D3", app.Nodes);
                 use(2, null, "btnDelete");
+                Assert.False(menu.DeleteNodeMode);
                 Assert.Equal("Info Comment", app.Nodes);
             }
         }

@@ -100,7 +100,8 @@ namespace Velrelin.GoGame.Tests
             {
                 app.Sheet.ImportSGf("data/all.sgf");
                 App.Pump();
-                Assert.Equal("all.sgf - Go", app.Form.Text);
+                Assert.Equal("Untitled - Go", app.Form.Text);
+                Assert.False(app.Sheet.SaveSSR());
                 Assert.Equal(BoardSize.Nine, app.Board.BoardSize);
                 Assert.Equal("Info C7 Comment G3 Comment C3 Comment G7 Comment E5 Comment E4 Comment D5 Comment", app.Nodes);
                 Assert.Equal("Kato (3d) - Lee (5d)", app.BoardTitle);
@@ -108,6 +109,11 @@ namespace Velrelin.GoGame.Tests
                 app.Key(Keys.End);
                 Assert.Equal("B C7 W G7 B D5 B E5 W E4 B C3 W G3", app.Stones());
                 Assert.Equal("Unknown> main line\n", app.Annotation);
+
+                app.Import("(;SZ[9];B[aa](;W[bb]);B[dd])");
+                Assert.Equal("A9 B8", app.Nodes);
+                App.Call(app.Node(0).Variations, "OnClick", EventArgs.Empty);
+                Assert.Equal("D6", app.Nodes);
             }
         }
 

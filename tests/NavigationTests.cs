@@ -61,9 +61,17 @@ namespace Velrelin.GoGame.Tests
                 app.Select(app.Node(13));
                 GoVariationsNode variations = app.Node(13).Variations;
                 Assert.Equal("Variations", variations.Text);
+                app.Key(Keys.Right);
+                app.Get<RichTextBox>("txtAnnotation").Focus();
+                app.Click("btnEditMode");
+                App.OnDialog<EditAnnotatorsForm>(f => App.Press(f, "btnOK"));
+                app.Click("btnEditAnnotators");
+                Assert.Same(app.Node(13), app.Tree.CurrentNode);
+                app.Click("btnEditMode");
 
                 App.Call(variations, "OnClick", EventArgs.Empty);
                 App.Pump();
+                Assert.True(variations.IsDisposed);
                 Assert.Equal("E6", app.Node(13).Text);
                 Assert.Contains("B E6", app.Stones());
                 Assert.Equal("D5", app.Node(13).MainVariation.Text);

@@ -103,12 +103,14 @@ namespace Velrelin.GoGame
             Graphics g = Graphics.FromImage(blackBitmap);
 
             InitBitmap(g, rect, sc);
+            g.Dispose();
 
             //Init white stone
             sc = _stoneSideColor[(int)GoItemSide.White];
             g = Graphics.FromImage(whiteBitmap);
 
             InitBitmap(g, rect, sc);
+            g.Dispose();
         }
 
 
@@ -175,6 +177,13 @@ namespace Velrelin.GoGame
             get { return _marker; }
             set
             {
+                // The replaced marker no longer repaints this stone.
+                if (_marker != null)
+                {
+                    _marker.PenWidthChanged -= new EventHandler(Marker_PenWidthChanged);
+                    _marker.FilledChanged -= new EventHandler(Marker_FilledChanged);
+                }
+
                 //Assign the new marker
                 if (value != null)
                 {
@@ -182,8 +191,6 @@ namespace Velrelin.GoGame
                     // order; a black stone gets a LightYellow marker.
                     value.ForeColor = _markerColor[(int) ItemSide];
                     value.Position = Position;
-                    // Handlers are added to each new marker and never removed from the one it
-                    // replaces.
                     value.PenWidthChanged += new EventHandler(Marker_PenWidthChanged);
                     value.FilledChanged += new EventHandler(Marker_FilledChanged);
                 }

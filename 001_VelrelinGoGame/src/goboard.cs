@@ -349,6 +349,13 @@ namespace Velrelin.GoGame
                         i.Paint(g);
                     }
                 }
+
+                // The bitmaps are made again on the next paint.
+                if (b != null)
+                {
+                    b.Dispose();
+                    w.Dispose();
+                }
             }
         }
 

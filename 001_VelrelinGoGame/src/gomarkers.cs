@@ -698,6 +698,8 @@ namespace Velrelin.GoGame
                 Point pt1 = Parent.RequestPoint(this.Position);
                 Point pt2 = Parent.RequestPoint(_secondPoint);
                 graphics.DrawLine(p, pt1, pt2);
+                c.Dispose();
+                g.Dispose();
             }
         }
     }

@@ -83,20 +83,20 @@ namespace Velrelin.GoGame
             Size = rect.Size;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-            if (StoneType == GoStoneType.Handicap)
-            {
-                using (Brush brush = new SolidBrush(Parent.ForeColor))
-                {
-                    // A handicap stone also draws a 5 px dot in the board colour, which is then
-                    // covered by the stone image drawn over it.
-                    g.FillEllipse(brush, rect.Left + (rect.Width - 5) / 2, rect.Top + (rect.Height - 5) / 2, 5, 5);
-                }
-            }
-
             // The image is shifted 1 px into the cell and made 1 px smaller.
             rect = new Rectangle(rect.Left + 1, rect.Top + 1, rect.Width - 1, rect.Height - 1);
 
             g.DrawImage(StoneColor == GoStoneColor.Black ? blackImage : whiteImage, rect);
+
+            if (StoneType == GoStoneType.Handicap)
+            {
+                using (Brush brush = new SolidBrush(Parent.ForeColor))
+                {
+                    // A handicap stone also draws a 5 px dot in the board colour over the middle
+                    // of the stone image.
+                    g.FillEllipse(brush, rect.Left + (rect.Width - 5) / 2, rect.Top + (rect.Height - 5) / 2, 5, 5);
+                }
+            }
         }
 
         private static void DrawBitmap(GoStoneColor itemSide, Graphics graph, Rectangle rect)

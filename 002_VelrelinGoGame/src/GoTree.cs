@@ -92,7 +92,7 @@ namespace Velrelin.GoGame
 
 				GoTreeLeaf leaf = GoTreeBranch.GetLeaf(_currentPath);
 
-				if (!_filter.Match(leaf))
+				if (_filter != null && !_filter.Match(leaf))
 				{
 					// When the current leaf fails the filter, try the nearest earlier match, then
 					// a later one, else clear the position.
@@ -187,6 +187,10 @@ namespace Velrelin.GoGame
 				
 				_root = new GoTreeBranch();
 				_root.Load(reader);
+
+				// The old position refers to the discarded tree, so it starts again from the first
+				// leaf, as after ImportSgf.
+				this.ToFirst();
 			}
 			catch (Exception ex)
 			{

@@ -151,19 +151,23 @@ namespace Velrelin.GoGame
 				return AddVariation();
 			
 			GoTreeFork fork = new GoTreeFork(this);
-			GoTreeBranch returnBranch = new GoTreeBranch(fork);
-			fork.Add(returnBranch);
+			GoTreeBranch oldBranch = new GoTreeBranch(fork);
+			fork.Add(oldBranch);
 			Insert(index, fork);
-			// Moves every node after the new fork into the new branch. The loop steps i back after
-			// RemoveAt because removing shifts the next node down into slot i.
+			// Moves every node after the new fork into its first branch, which keeps the old line.
+			// The loop steps i back after RemoveAt because removing shifts the next node down into
+			// slot i.
 			for (int i = index + 1; i < Count; i++)
 			{
-				returnBranch.Add(this[i]);
-				this[i].Parent = returnBranch;
+				oldBranch.Add(this[i]);
+				this[i].Parent = oldBranch;
 				RemoveAt(i);
 				i--;
 			}
 
+			// The new, empty variation comes after the old line.
+			GoTreeBranch returnBranch = new GoTreeBranch(fork);
+			fork.Add(returnBranch);
 			return returnBranch;
 		}
 
@@ -254,7 +258,7 @@ namespace Velrelin.GoGame
 			
 			if (index > Count - 2)
 			{
-				if (!(this[Count - 1] is GoTreeFork))
+				if (Count == 0 || !(this[Count - 1] is GoTreeFork))
 					return null;
 				
 				// The fork's slot is not counted, so index Count - 1 maps to 0 in the first

@@ -1535,15 +1535,15 @@ namespace Velrelin.GoGame
         }
 
         /// <summary>
-        /// The SGF file name becomes FileName, so a later SaveSSR() writes the native format to
-        /// that same path.
+        /// An SGF file is not a saved record, so FileName is cleared as for a new record and
+        /// SaveSSR() without arguments returns false until a name is given.
         /// </summary>
         public void ImportSGf(string fileName)
         {
             SgfReader reader = new SgfReader(fileName);
             GoTree tree = new GoTree(reader);
             InitGoTree(tree);
-            FileName = fileName;
+            FileName = "";
             goTreeView.TreeChanged = false;
         }
 

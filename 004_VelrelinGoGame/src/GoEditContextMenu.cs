@@ -37,17 +37,18 @@ namespace Velrelin.GoGame
             }
         }
 
+        private bool _deleteNodeMode;
         public bool DeleteNodeMode
         {
             get
             {
-                // Compares against the same Resources.delete instance that the setter assigns, so
-                // this reads true only while that image is on the button; any other image,
-                // including cut_red, reads as false.
-                return btnDelete.Image == global::GoTreeView.Properties.Resources.delete;
+                // Each read of a resource image gives a new bitmap, so the mode is kept in a field
+                // rather than read back from the button's image.
+                return _deleteNodeMode;
             }
             set
             {
+                _deleteNodeMode = value;
                 if (value)
                 {
                     btnDelete.Image = global::GoTreeView.Properties.Resources.delete;

@@ -392,7 +392,7 @@ namespace Velrelin.GoGame
             // directly, which gives null when nothing is active.
             if (_activeControl is GoMainVariationNode)
                 vertNode = ((GoMainVariationNode)_activeControl).Vert;
-            else if (ActiveControl is GoVariationsNode)
+            else if (_activeControl is GoVariationsNode)
                 vertNode = ((GoVariationsNode)_activeControl).Vert;
             else
                 vertNode = (GoVertNode)_activeControl;
@@ -808,11 +808,19 @@ namespace Velrelin.GoGame
             for (int j = i; j < _nodes.Count; j++)
             {
                 GoVertNode vertNode = _nodes[j];
+                // Removed nodes are disposed, so their window handles are released.
                 if (vertNode.MainVariation != null)
+                {
                     Controls.Remove(vertNode.MainVariation);
+                    vertNode.MainVariation.Dispose();
+                }
                 if (vertNode.Variations != null)
+                {
                     Controls.Remove(vertNode.Variations);
+                    vertNode.Variations.Dispose();
+                }
                 Controls.Remove(vertNode);
+                vertNode.Dispose();
             }
             _nodes.RemoveRange(i, _nodes.Count - i);
         }
@@ -820,11 +828,19 @@ namespace Velrelin.GoGame
         {
             foreach(GoVertNode vertNode in _nodes)
             {
+                // Removed nodes are disposed, so their window handles are released.
                 if (vertNode.MainVariation != null)
+                {
                     Controls.Remove(vertNode.MainVariation);
+                    vertNode.MainVariation.Dispose();
+                }
                 if (vertNode.Variations != null)
+                {
                     Controls.Remove(vertNode.Variations);
+                    vertNode.Variations.Dispose();
+                }
                 Controls.Remove(vertNode);
+                vertNode.Dispose();
             }
             _nodes.Clear();
         }

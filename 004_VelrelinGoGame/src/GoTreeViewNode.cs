@@ -15,6 +15,7 @@ namespace Velrelin.GoGame
         private int _boardSize;
         private string _tip = "";
         private bool _hideTitle;
+        private Font _ownFont;
 
         /// <summary>
         /// Tip.
@@ -83,14 +84,19 @@ namespace Velrelin.GoGame
         {
             base.OnEnter(e);
             // The focused node is shown in bold; OnLeave switches back to regular, so exactly one
-            // node in focus looks bold.
-            Font = new Font(Font, FontStyle.Bold);
+            // node in focus looks bold. Only a font this node made is disposed when replaced; the
+            // first one comes from the parent.
+            Font oldFont = _ownFont;
+            Font = _ownFont = new Font(Font, FontStyle.Bold);
+            if (oldFont != null) oldFont.Dispose();
         }
 
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);
-            Font = new Font(Font, FontStyle.Regular);
+            Font oldFont = _ownFont;
+            Font = _ownFont = new Font(Font, FontStyle.Regular);
+            if (oldFont != null) oldFont.Dispose();
         }
     }
 }

@@ -565,7 +565,7 @@ namespace Velrelin.GoGame
 
             // read values
             List<string> values = new List<string>();
-            // Each value runs to the first ']' that does not follow a backslash. Leading
+            // Each value runs to the first ']' that no backslash escapes. Leading
             // whitespace inside the brackets is dropped, while escapes are left for the text
             // formatter. If no bracket closes, the loop stops at end of input and that value is
             // lost.
@@ -581,10 +581,11 @@ namespace Velrelin.GoGame
                 int start = _pos;
                 while (!Eof())
                 {
-                    // There is no out-of-range risk with _pos - 1, because at least the '[' has
-                    // already been consumed. A value that ends with an escaped backslash, as in
-                    // "\\]", is not treated as closed here.
-                    if (_buf[_pos] == ']' && _buf[_pos - 1] != '\\')
+                    // A backslash escapes the character after it, so "\\]" closes the value
+                    // with a backslash in it while "\]" does not close it.
+                    if (_buf[_pos] == '\\')
+                        _pos++;
+                    else if (_buf[_pos] == ']')
                     {
                         values.Add(_buf.Substring(start, _pos - start));
                         _pos++;
