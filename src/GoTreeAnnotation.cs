@@ -113,7 +113,7 @@ namespace Velrelin.GoGame
 		{
 			// Field order must match Load, which reads the same fields without the leading type
 			// tag.
-			writer.Write((byte)GoTree.SSR_NodeAnnotation);
+			writer.Write(GoTree.SSR_NodeAnnotation);
 			writer.Write((byte)_grade);
 			writer.Write((byte)_emphasize);
 			if (null != _comment)
@@ -139,7 +139,7 @@ namespace Velrelin.GoGame
 			}
 			else
 			{
-				writer.Write((Int32)0);
+				writer.Write(0);
 			}
 		}
 
@@ -169,15 +169,15 @@ namespace Velrelin.GoGame
 					GoTreeMarker marker;
 					switch (markerType)
 					{
-						case (byte)GoTree.SSR_MarkerLabel:
+						case GoTree.SSR_MarkerLabel:
 							// The constructor values are placeholders that Load overwrites
 							// straight away.
 							marker = new GoTreeLabelMarker(new Point(), "");
 							break;
-						case (byte)GoTree.SSR_MarkerLine:
+						case GoTree.SSR_MarkerLine:
 							marker = new GoTreeLineMarker(new Rectangle(), SgfLineType.Line);
 							break;
-						case (byte)GoTree.SSR_MarkerPoint:
+						case GoTree.SSR_MarkerPoint:
 							marker = new GoTreePointMarker(new Point(), SgfMarkupType.Unknown);
 							break;
 						default:

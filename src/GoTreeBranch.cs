@@ -714,7 +714,7 @@ namespace Velrelin.GoGame
 		/// </summary>
 		internal void Save(BinaryWriter writer)
 		{
-			writer.Write((byte)0);
+			writer.Write(GoTree.SSR_BranchBegin);
 			foreach (GoTreeNode node in this)
 			{
 				if (node is GoTreeLeaf)
@@ -729,7 +729,7 @@ namespace Velrelin.GoGame
 				}
 			}
 
-			writer.Write((byte)1);
+			writer.Write(GoTree.SSR_BranchEnd);
 		}
 
 		/// <summary>
@@ -748,7 +748,7 @@ namespace Velrelin.GoGame
 
 				switch (symbol)
 				{
-					case 0: // fork begin
+					case GoTree.SSR_BranchBegin:
 						if (fork == null)
 						{
 							fork = new GoTreeFork(this);
@@ -758,24 +758,24 @@ namespace Velrelin.GoGame
 						fork.Add(branch);
 						branch.Load(reader);
 						break;
-					case 1: // return from fork
+					case GoTree.SSR_BranchEnd:
 						return;
-					case 2: // move
+					case GoTree.SSR_NodeMove:
 						leaf = new GoTreeMove(this, GoItemSide.None, GoMoveType.Stone);
 						leaf.Load(reader);
 						this.AddLeaf(leaf);
 						break;
-					case 3:
+					case GoTree.SSR_NodeSetup:
 						leaf = new GoTreeSetup(this, false);
 						leaf.Load(reader);
 						this.AddLeaf(leaf);
 						break;
-					case 4:
+					case GoTree.SSR_NodeInfo:
 						leaf = new GoTreeInfo(this);
 						leaf.Load(reader);
 						this.AddLeaf(leaf);
 						break;
-					case 5:
+					case GoTree.SSR_NodeAnnotation:
 						leaf = new GoTreeAnnotation(this, SgfAnnotation.Normal, SgfEmphasize.Normal, "");
 						leaf.Load(reader);
 						this.AddLeaf(leaf);

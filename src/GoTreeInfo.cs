@@ -110,7 +110,7 @@ namespace Velrelin.GoGame
 		{
 			// The order below must stay in step with Load, since strings are read back by position
 			// only.
-			writer.Write((byte)GoTree.SSR_NodeInfo);
+			writer.Write(GoTree.SSR_NodeInfo);
 			WriteString(writer, _black.Name);
 			WriteString(writer, _black.Rank);
 			WriteString(writer, _black.TeamName);

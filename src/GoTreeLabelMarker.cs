@@ -25,7 +25,7 @@ namespace Velrelin.GoGame
 		{
 			// The type tag goes first because the annotation loader reads it to pick the marker
 			// class before calling Load.
-			writer.Write((byte)GoTree.SSR_MarkerLabel);
+			writer.Write(GoTree.SSR_MarkerLabel);
 			base.Save(writer);
 			// A null text is stored as an empty string, so after a reload Text is never null.
 			if (null != _text)

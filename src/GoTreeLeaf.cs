@@ -102,7 +102,7 @@ namespace Velrelin.GoGame
 
 		public override void Save(BinaryWriter writer)
 		{
-			writer.Write((byte)2);
+			writer.Write(GoTree.SSR_NodeMove);
 
 			writer.Write((byte)_moveType);
 			writer.Write((byte)_moveSide);
@@ -311,7 +311,7 @@ namespace Velrelin.GoGame
 
 		public override void Save(BinaryWriter writer)
 		{
-			writer.Write((byte)3);
+			writer.Write(GoTree.SSR_NodeSetup);
 
 			writer.Write(_newPosition);
 			writer.Write((byte)_nextSide);
@@ -480,7 +480,7 @@ namespace Velrelin.GoGame
 
 		public override void Save(BinaryWriter writer)
 		{
-			writer.Write((byte)6);
+			writer.Write(GoTree.SSR_MarkerPoint);
 			base.Save(writer);
 			writer.Write((byte)_markerType);
 		}

@@ -32,7 +32,7 @@ namespace Velrelin.GoGame
 		{
 			// The type tag goes first so the annotation loader can choose this class before Load
 			// runs.
-			writer.Write((byte)GoTree.SSR_MarkerLine);
+			writer.Write(GoTree.SSR_MarkerLine);
 			base.Save(writer);
 			// Field order here must match Load exactly, since the stream has no field names.
 			writer.Write((byte)_lineType);
@@ -44,8 +44,8 @@ namespace Velrelin.GoGame
 		{
 			base.Load(reader);
 			_lineType = (SgfLineType)reader.ReadByte();
-			_size.Width = (int)reader.ReadInt32();
-			_size.Height = (int)reader.ReadInt32();
+			_size.Width = reader.ReadInt32();
+			_size.Height = reader.ReadInt32();
 		}
 		#endregion // file save/restore
 
