@@ -12,7 +12,7 @@ namespace Velrelin.GoGame
     {
         private BoardSize _boardSize = BoardSize.Nineteen;
         private float _indentFactor = 1.5f;
-        private bool _showCordinates = true;
+        private bool _showCoordinates = true;
 
         private int _delta;
         private int _indent;
@@ -172,7 +172,7 @@ namespace Velrelin.GoGame
             }
             set
             {
-                _boardSize = value; ;
+                _boardSize = value;
                 // A new board size changes the spacing, so the layout is recomputed at once
                 // instead of waiting for a resize.
                 GoBoard_SizeChanged(this, null);
@@ -208,11 +208,11 @@ namespace Velrelin.GoGame
         {
             get
             {
-                return _showCordinates;
+                return _showCoordinates;
             }
             set
             {
-                _showCordinates = value;
+                _showCoordinates = value;
                 GoBoard_SizeChanged(this, null);
             }
         }
@@ -270,12 +270,12 @@ namespace Velrelin.GoGame
             _indent = (int)(_indentFactor * _delta);
             // The control snaps to the size the grid really needs: 2*27 + 19*19 - 18 = 397 px in
             // the example, so it shrinks slightly and becomes square.
-            int Size = 2 * _indent + (int)_boardSize * (1 + _delta) - _delta;
+            int size = 2 * _indent + (int)_boardSize * (1 + _delta) - _delta;
 
             // The handler is detached while the size is set, so setting the size does not call
             // this handler again.
             SizeChanged -= GoBoard_SizeChanged;
-            this.Size = new Size(Size, Size);
+            this.Size = new Size(size, size);
             SizeChanged += GoBoard_SizeChanged;
 
             //resize all items
@@ -310,7 +310,7 @@ namespace Velrelin.GoGame
             PaintSelections(g);
 
             //lines
-            int Position = _indent;
+            int position = _indent;
             // Grid lines are placed every _delta + 1 px so each 1 px line plus its gap forms one
             // cell.
             using (Pen pen = new Pen(ForeColor))
@@ -319,16 +319,16 @@ namespace Velrelin.GoGame
                 {
 
                     //line from left to right
-                    g.DrawLine(pen, _indent, Position, Width - 1 - _indent, Position);
+                    g.DrawLine(pen, _indent, position, Width - 1 - _indent, position);
                     //line from up to down
-                    g.DrawLine(pen, Position, _indent, Position, Width - 1 - _indent);
-                    Position += _delta + 1;
+                    g.DrawLine(pen, position, _indent, position, Width - 1 - _indent);
+                    position += _delta + 1;
                 }
             }
 
             PaintHandicapPoints(g);
 
-            if (_showCordinates)
+            if (_showCoordinates)
                 PaintCoordinates(g);
 
 
@@ -425,7 +425,7 @@ namespace Velrelin.GoGame
             using (Font f = new Font(Font.FontFamily, scale * Font.SizeInPoints))
             {
 
-                int Position = _indent;
+                int position = _indent;
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 
                 using (Brush brush = new SolidBrush(ForeColor))
@@ -442,7 +442,7 @@ namespace Velrelin.GoGame
                         string s = c.ToString();
 
                         size = g.MeasureString(s, f);
-                        float x = Position - size.Width / 2;
+                        float x = position - size.Width / 2;
                         float y = _indent / 2 - _delta / 4;
                         g.DrawString(s, f, brush, new PointF(x, y));
 
@@ -453,14 +453,14 @@ namespace Velrelin.GoGame
                         s = ((int)_boardSize - i).ToString();
                         size = g.MeasureString(s, f);
 
-                        y = Position - size.Height / 2;
+                        y = position - size.Height / 2;
                         x = _indent / 2 - size.Width / 2;
                         g.DrawString(s, f, brush, new PointF(x, y));
 
                         x = Width - _indent / 2 - size.Width / 2;
                         g.DrawString(s, f, brush, new PointF(x, y));
 
-                        Position += _delta + 1;
+                        position += _delta + 1;
                     }
                 }
             }

@@ -1538,7 +1538,7 @@ namespace Velrelin.GoGame
         /// An SGF file is not a saved record, so FileName is cleared as for a new record and
         /// SaveSSR() without arguments returns false until a name is given.
         /// </summary>
-        public void ImportSGf(string fileName)
+        public void ImportSgf(string fileName)
         {
             SgfReader reader = new SgfReader(fileName);
             GoTree tree = new GoTree(reader);

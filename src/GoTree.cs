@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.IO;
 
-using Velrelin.GoGame;
-
 
 namespace Velrelin.GoGame
 {
@@ -140,10 +138,6 @@ namespace Velrelin.GoGame
 				
 				_root.Save(writer);
 			}
-			catch (Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				writer.Close();
@@ -192,10 +186,6 @@ namespace Velrelin.GoGame
 				// leaf, as after ImportSgf.
 				this.ToFirst();
 			}
-			catch (Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				reader.Close();
@@ -219,10 +209,6 @@ namespace Velrelin.GoGame
 				_root.ExportSgf(writer);
 				
 				writer.WriteLine(")");
-			}
-			catch (Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
@@ -266,7 +252,7 @@ namespace Velrelin.GoGame
 					case SgfElementType.EndBranch:
 						// Climbs once per branch opened implicitly by AddSgfProperty; running out
 						// of parents means the file closed more branches than it opened.
-						for (int i = branch._serviceInt; i > 0; i--)
+						for (int i = branch._branchesToClose; i > 0; i--)
 						{
 							branch = branch.ParentBranch;
 							if (branch == null)
@@ -309,13 +295,13 @@ namespace Velrelin.GoGame
 			if (branch.Fork != null)
 			{
 				// A property arriving after the branch already has a fork starts a new leading
-				// variation; _serviceInt counts how many such extra branches a later BranchEnd
+				// variation; _branchesToClose counts how many such extra branches a later BranchEnd
 				// must climb out of.
-				int serviceInt = branch._serviceInt + 1;
+				int branchesToClose = branch._branchesToClose + 1;
 
 				branch = branch.InsertVariation(0);
 
-				branch._serviceInt = serviceInt;
+				branch._branchesToClose = branchesToClose;
 			}
 		
 			if (property is SgfMoveProperty)

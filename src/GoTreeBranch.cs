@@ -63,7 +63,7 @@ namespace Velrelin.GoGame
 			}
 		}
 
-		internal int _serviceInt = 1;
+		internal int _branchesToClose = 1;
 
 		public GoTreeBranch()
 		{

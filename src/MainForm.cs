@@ -63,7 +63,7 @@ namespace Velrelin.GoGame
         {
             if (sgfOpenDialog.ShowDialog() == DialogResult.OK)
             {
-                FileAction(() => goSheet.ImportSGf(sgfOpenDialog.FileName));
+                FileAction(() => goSheet.ImportSgf(sgfOpenDialog.FileName));
             }
         }
 

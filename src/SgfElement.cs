@@ -493,7 +493,7 @@ namespace Velrelin.GoGame
 		{
 			Encoding enc = Encoding.GetEncoding(charset);
 			Decoder dec = enc.GetDecoder();
-			byte[] arr = getByteArray(text);
+			byte[] arr = GetByteArray(text);
 			// The decoded form never has more chars than there are bytes, so arr.Length is enough
 			// room.
 			char[] cs = new char[arr.Length];
@@ -503,7 +503,7 @@ namespace Velrelin.GoGame
 			return new string(cs, 0, charsUsed);
 		}
 
-		private static byte[] getByteArray(string text)
+		private static byte[] GetByteArray(string text)
 		{
 			byte[] arr = new byte[text.Length];
 			for (int i = 0; i < text.Length; i++)

@@ -123,7 +123,7 @@ namespace Velrelin.GoGame.Tests
 
         public void Import(string sgf)
         {
-            Sheet.ImportSGf(Temp(".sgf", sgf));
+            Sheet.ImportSgf(Temp(".sgf", sgf));
             Pump();
         }
 

@@ -25,7 +25,7 @@ namespace Velrelin.GoGame.Tests
         {
             using (App app = new App())
             {
-                app.Sheet.ImportSGf("data/problem.sgf");
+                app.Sheet.ImportSgf("data/problem.sgf");
                 app.Click("btnProblemMode");
                 Assert.Equal("Setup    Comment", app.Nodes);
                 app.ClickBoard("A1");

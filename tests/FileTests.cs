@@ -98,7 +98,7 @@ namespace Velrelin.GoGame.Tests
         {
             using (App app = new App())
             {
-                app.Sheet.ImportSGf("data/all.sgf");
+                app.Sheet.ImportSgf("data/all.sgf");
                 App.Pump();
                 Assert.Equal("Untitled - Go", app.Form.Text);
                 Assert.False(app.Sheet.SaveSSR());
@@ -122,11 +122,11 @@ namespace Velrelin.GoGame.Tests
         {
             using (App app = new App())
             {
-                app.Sheet.ImportSGf("data/all.sgf");
+                app.Sheet.ImportSgf("data/all.sgf");
                 string first = app.Temp(".sgf"), second = app.Temp(".sgf");
                 app.Sheet.ExportSgf(first);
                 string tree = App.Dump(app.Tree.Tree.Root);
-                app.Sheet.ImportSGf(first);
+                app.Sheet.ImportSgf(first);
                 app.Sheet.ExportSgf(second);
 
                 Assert.Equal(tree, App.Dump(app.Tree.Tree.Root));

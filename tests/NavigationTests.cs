@@ -57,7 +57,7 @@ namespace Velrelin.GoGame.Tests
         {
             using (App app = new App())
             {
-                app.Sheet.ImportSGf("data/all.sgf");
+                app.Sheet.ImportSgf("data/all.sgf");
                 app.Select(app.Node(13));
                 GoVariationsNode variations = app.Node(13).Variations;
                 Assert.Equal("Variations", variations.Text);
@@ -101,7 +101,7 @@ namespace Velrelin.GoGame.Tests
         {
             using (App app = new App())
             {
-                app.Sheet.ImportSGf("data/all.sgf");
+                app.Sheet.ImportSgf("data/all.sgf");
                 app.Select(app.Node(13));
                 App.Call(app.Form, "OnActivated", EventArgs.Empty);
                 app.Key(Keys.Control | Keys.V);

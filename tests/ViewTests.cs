@@ -52,7 +52,7 @@ namespace Velrelin.GoGame.Tests
         {
             using (App app = new App())
             {
-                app.Sheet.ImportSGf("data/all.sgf");
+                app.Sheet.ImportSgf("data/all.sgf");
                 string panes = string.Join("|", app.Tree.VertNodes.ToList().Select(n => { app.Select(n); return app.Annotation.Replace("Unknown> ", "").TrimEnd('\n'); }));
                 Assert.Equal("|Very Bad||Good|Very Even|Doubtful|Good for Black|Interesting|Very Good for White\ninteresting move"
                     + "|Bad|Hotspot|Very Good|Very Unclear position||main line", panes);
