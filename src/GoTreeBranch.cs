@@ -179,7 +179,7 @@ namespace Velrelin.GoGame
 		public int GetIndex(GoTreeLeaf leaf)
 		{
 			GoTreeBranch currentBranch = leaf.Parent;
-			int returnInt = currentBranch.IndexOf(leaf);
+			int index = currentBranch.IndexOf(leaf);
 
 			while (currentBranch != this)
 			{
@@ -190,9 +190,9 @@ namespace Velrelin.GoGame
 				currentBranch = parentFork.Parent;
 				// Adds the nodes before the fork, which is the parent's Count - 1 because the fork
 				// is always last.
-				returnInt = returnInt + currentBranch.Count - 1;
+				index = index + currentBranch.Count - 1;
 			}
-			return returnInt;
+			return index;
 		}
 
 		/// <summary>
@@ -224,7 +224,7 @@ namespace Velrelin.GoGame
 		{
 			GoTreeLeafPath returnPath = new GoTreeLeafPath(-1);
 			GoTreeBranch currentBranch = leaf.Parent;
-			int returnInt = currentBranch.IndexOf(leaf);
+			int index = currentBranch.IndexOf(leaf);
 
 			// Keeps adding branches at the front so the path ends up ordered from top to bottom.
 			// Stops with Index -1 if it reaches a root other than this branch.
@@ -238,7 +238,7 @@ namespace Velrelin.GoGame
 				currentBranch = parentFork.Parent;
 			}
 
-			returnPath.Index = returnInt;
+			returnPath.Index = index;
 			return returnPath;
 		}
 
@@ -433,8 +433,7 @@ namespace Velrelin.GoGame
 				{
 					foreach (GoTreeBranch branch in Fork)
 					{
-						List<GoTreeLeafPath> subList;
-						subList = branch.GetFirst(filter);
+						List<GoTreeLeafPath> subList = branch.GetFirst(filter);
 						if (subList != null)
 						{
 							foreach (GoTreeLeafPath subPath in subList)
@@ -481,8 +480,7 @@ namespace Velrelin.GoGame
 			{
 				foreach (GoTreeBranch subBranch in fork)
 				{
-					List<GoTreeLeafPath> subList;
-					subList = subBranch.GetFirst();
+					List<GoTreeLeafPath> subList = subBranch.GetFirst();
 					if (subList != null)
 					{
 						foreach (GoTreeLeafPath subPath in subList)
@@ -523,7 +521,7 @@ namespace Velrelin.GoGame
 			
 			for (int i = path.Index + 1; i < branch.Count; i++)
 			{
-				if (branch[i] is GoTreeLeaf && filter.Match((GoTreeLeaf)branch[i]))
+				if (branch[i] is GoTreeLeaf && filter.Match(branch[i]))
 				{
 					path.Index = i;
 					returnList.Add(path);
@@ -536,8 +534,7 @@ namespace Velrelin.GoGame
 			{
 				foreach (GoTreeBranch subBranch in fork)
 				{
-					List<GoTreeLeafPath> subList;
-					subList = subBranch.GetFirst(filter);
+					List<GoTreeLeafPath> subList = subBranch.GetFirst(filter);
 					if (subList != null)
 					{
 						foreach (GoTreeLeafPath subPath in subList)
@@ -619,8 +616,7 @@ namespace Velrelin.GoGame
 				return null;
 
 			GoTreeBranch branch = fullPath.Branchs[fullPath.Branchs.Count - 1];
-			GoTreeLeaf leaf = branch[fullPath.Index] as GoTreeLeaf;
-			return leaf;
+			return branch[fullPath.Index] as GoTreeLeaf;
 		}
 
 		public void InfoToRoot()
@@ -697,8 +693,8 @@ namespace Velrelin.GoGame
 				{
 					foreach (GoTreeBranch branch in (GoTreeFork)node)
 					{
-						List<int> subAnnotatros = branch.GetAllAnnotators();
-						foreach (int annotatorId in subAnnotatros)
+						List<int> subAnnotators = branch.GetAllAnnotators();
+						foreach (int annotatorId in subAnnotators)
 							if (annotators.IndexOf(annotatorId) < 0)
 								annotators.Add(annotatorId);
 					}
