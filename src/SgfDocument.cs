@@ -219,7 +219,7 @@ namespace Velrelin.GoGame
                     return new SgfElement(new SgfMoveAnnotationProperty(SgfAnnotation.Doubtful));
                 // interesting
                 case "IT" :
-                    return new SgfElement(new SgfMoveAnnotationProperty(SgfAnnotation.Intersting));
+                    return new SgfElement(new SgfMoveAnnotationProperty(SgfAnnotation.Interesting));
                 // tesuji
                 case "TE" :
                     if (values.Count != 1)

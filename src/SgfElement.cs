@@ -66,7 +66,7 @@ namespace Velrelin.GoGame
 	}
 
 	/// <summary>
-	/// Simple annotations (Even, Good for black, Good for white, Intersting, Hotspot, Bad, Good, Doubtful, Unclear)
+	/// Simple annotations (Even, Good for black, Good for white, Interesting, Hotspot, Bad, Good, Doubtful, Unclear)
 	/// </summary>
 	public enum SgfAnnotation
 	{
@@ -507,7 +507,7 @@ namespace Velrelin.GoGame
 		{
 			byte[] arr = new byte[text.Length];
 			for (int i = 0; i < text.Length; i++)
-				arr[i] = (byte)(text[i] & (char) 0xFF);
+				arr[i] = (byte)(text[i] & 0xFF);
 			return arr;
 		}
 	}
