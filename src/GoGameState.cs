@@ -240,28 +240,28 @@ namespace Velrelin.GoGame
             // Slot b - 3 stays true only if the group labelled b touches no empty point.
             bool[] isDead = new bool[] { true, true, true, true };
 
-            bool lastRowChanged;
-            int printXLimit1, printYLimit1, printXLimit2, printYLimit2;
-            printXLimit1 = printYLimit1 = printXLimit2 = printYLimit2 = 0;
+            bool changed;
+            int minX, minY, maxX, maxY;
+            minX = minY = maxX = maxY = 0;
             for (byte b = 3; b <= 6; b++)
             {
-                printXLimit1 = x - 1; printXLimit2 = x + 1;
-                printYLimit1 = y - 1; printYLimit2 = y + 1;
+                minX = x - 1; maxX = x + 1;
+                minY = y - 1; maxY = y + 1;
                 // The search window grows by one cell each round from the played point and repeats
                 // while any cell was relabelled, so the fill reaches the whole group.
                 do
                 {
-                    lastRowChanged = false;
-                    if (printXLimit1 < 0)
-                        printXLimit1 = 0;
-                    if (printYLimit1 < 0)
-                        printYLimit1 = 0;
-                    if (printXLimit2 >= _boardSize)
-                        printXLimit2 = _boardSize - 1;
-                    if (printYLimit2 >= _boardSize)
-                        printYLimit2 = _boardSize - 1;
-                    for (i = printXLimit1; i <= printXLimit2; i++)
-                        for (j = printYLimit1; j <= printYLimit2; j++)
+                    changed = false;
+                    if (minX < 0)
+                        minX = 0;
+                    if (minY < 0)
+                        minY = 0;
+                    if (maxX >= _boardSize)
+                        maxX = _boardSize - 1;
+                    if (maxY >= _boardSize)
+                        maxY = _boardSize - 1;
+                    for (i = minX; i <= maxX; i++)
+                        for (j = minY; j <= maxY; j++)
                             if (_deadMatrix[i, j] == b)
                             {
                                 if (i > 0)
@@ -273,7 +273,7 @@ namespace Velrelin.GoGame
                                             break;
                                         case 1:
                                             _deadMatrix[i - 1, j] = b;
-                                            lastRowChanged = true;
+                                            changed = true;
                                             break;
                                         default:
                                             // When two starting neighbours belong to one group,
@@ -282,7 +282,7 @@ namespace Velrelin.GoGame
                                             if (_deadMatrix[i - 1, j] > b)
                                             {
                                                 _deadMatrix[i - 1, j] = b;
-                                                lastRowChanged = true;
+                                                changed = true;
                                             }
                                             break;
                                     }
@@ -296,13 +296,13 @@ namespace Velrelin.GoGame
                                             break;
                                         case 1:
                                             _deadMatrix[i, j - 1] = b;
-                                            lastRowChanged = true;
+                                            changed = true;
                                             break;
                                         default:
                                             if (_deadMatrix[i, j - 1] > b)
                                             {
                                                 _deadMatrix[i, j - 1] = b;
-                                                lastRowChanged = true;
+                                                changed = true;
                                             }
                                             break;
                                     }
@@ -316,13 +316,13 @@ namespace Velrelin.GoGame
                                             break;
                                         case 1:
                                             _deadMatrix[i + 1, j] = b;
-                                            lastRowChanged = true;
+                                            changed = true;
                                             break;
                                         default:
                                             if (_deadMatrix[i + 1, j] > b)
                                             {
                                                 _deadMatrix[i + 1, j] = b;
-                                                lastRowChanged = true;
+                                                changed = true;
                                             }
                                             break;
                                     }
@@ -336,28 +336,28 @@ namespace Velrelin.GoGame
                                             break;
                                         case 1:
                                             _deadMatrix[i, j + 1] = b;
-                                            lastRowChanged = true;
+                                            changed = true;
                                             break;
                                         default:
                                             if (_deadMatrix[i, j + 1] > b)
                                             {
                                                 _deadMatrix[i, j + 1] = b;
-                                                lastRowChanged = true;
+                                                changed = true;
                                             }
                                             break;
                                     }
                                 }
                             }
-                    printXLimit1--; printYLimit1--; printXLimit2++; printYLimit2++;
+                    minX--; minY--; maxX++; maxY++;
                 }
-                while (lastRowChanged);
+                while (changed);
             }
 
-            printXLimit1 = printYLimit1 = 0;
-            printXLimit2 = printYLimit2 = _boardSize - 1;
+            minX = minY = 0;
+            maxX = maxY = _boardSize - 1;
             byte currentValue;
-            for (int g = printXLimit1; g <= printXLimit2; g++)
-                for (int h = printYLimit1; h <= printYLimit2; h++)
+            for (int g = minX; g <= maxX; g++)
+                for (int h = minY; h <= maxY; h++)
                 {
                     currentValue = _deadMatrix[g, h];
                     // Only labels 3 to 6 with no liberty are removed; each removed stone raises
@@ -390,19 +390,19 @@ namespace Velrelin.GoGame
                     else
                         _deadMatrix[i, j] = 3;
 
-            bool lastRowChanged;
-            int printXLimit1, printYLimit1, printXLimit2, printYLimit2;
-            printXLimit1 = printYLimit1 = 0;
-            printXLimit2 = printYLimit2 = _boardSize - 1;
+            bool changed;
+            int minX, minY, maxX, maxY;
+            minX = minY = 0;
+            maxX = maxY = _boardSize - 1;
             do
             {
                 // The next pass only scans the box around the cells relabelled in this pass; the
                 // loop ends once a pass relabels nothing.
-                int printXLimit1old = _boardSize, printYLimit1old = _boardSize;
-                int printXLimit2old = 0, printYLimit2old = 0;
-                lastRowChanged = false;
-                for (i = printXLimit1; i <= printXLimit2; i++)
-                    for (j = printYLimit1; j <= printYLimit2; j++)
+                int nextMinX = _boardSize, nextMinY = _boardSize;
+                int nextMaxX = 0, nextMaxY = 0;
+                changed = false;
+                for (i = minX; i <= maxX; i++)
+                    for (j = minY; j <= maxY; j++)
                         if (_deadMatrix[i, j] == 1)
                         {
                             // add alives:
@@ -410,65 +410,65 @@ namespace Velrelin.GoGame
                                 if (_deadMatrix[i - 1, j] == 2)
                                 {
                                     _deadMatrix[i - 1, j] = 1;
-                                    lastRowChanged = true;
-                                    if (printXLimit1old > i - 1)
-                                        printXLimit1old = i - 1;
-                                    if (printYLimit1old > j)
-                                        printYLimit1old = j;
-                                    if (printXLimit2old < i - 1)
-                                        printXLimit2old = i - 1;
-                                    if (printYLimit2old < j)
-                                        printYLimit2old = j;
+                                    changed = true;
+                                    if (nextMinX > i - 1)
+                                        nextMinX = i - 1;
+                                    if (nextMinY > j)
+                                        nextMinY = j;
+                                    if (nextMaxX < i - 1)
+                                        nextMaxX = i - 1;
+                                    if (nextMaxY < j)
+                                        nextMaxY = j;
                                 }
                             if (i < _boardSize - 1)
                                 if (_deadMatrix[i + 1, j] == 2)
                                 {
                                     _deadMatrix[i + 1, j] = 1;
-                                    lastRowChanged = true;
-                                    if (printXLimit1old > i + 1)
-                                        printXLimit1old = i + 1;
-                                    if (printYLimit1old > j)
-                                        printYLimit1old = j;
-                                    if (printXLimit2old < i + 1)
-                                        printXLimit2old = i + 1;
-                                    if (printYLimit2old < j)
-                                        printYLimit2old = j;
+                                    changed = true;
+                                    if (nextMinX > i + 1)
+                                        nextMinX = i + 1;
+                                    if (nextMinY > j)
+                                        nextMinY = j;
+                                    if (nextMaxX < i + 1)
+                                        nextMaxX = i + 1;
+                                    if (nextMaxY < j)
+                                        nextMaxY = j;
                                 }
                             if (j > 0)
                                 if (_deadMatrix[i, j - 1] == 2)
                                 {
                                     _deadMatrix[i, j - 1] = 1;
-                                    lastRowChanged = true;
-                                    if (printXLimit1old > i)
-                                        printXLimit1old = i;
-                                    if (printYLimit1old > j - 1)
-                                        printYLimit1old = j - 1;
-                                    if (printXLimit2old < i)
-                                        printXLimit2old = i;
-                                    if (printYLimit2old < j - 1)
-                                        printYLimit2old = j - 1;
+                                    changed = true;
+                                    if (nextMinX > i)
+                                        nextMinX = i;
+                                    if (nextMinY > j - 1)
+                                        nextMinY = j - 1;
+                                    if (nextMaxX < i)
+                                        nextMaxX = i;
+                                    if (nextMaxY < j - 1)
+                                        nextMaxY = j - 1;
                                 }
                             if (j < _boardSize - 1)
                                 if (_deadMatrix[i, j + 1] == 2)
                                 {
                                     _deadMatrix[i, j + 1] = 1;
-                                    lastRowChanged = true;
-                                    if (printXLimit1old > i)
-                                        printXLimit1old = i;
-                                    if (printYLimit1old > j + 1)
-                                        printYLimit1old = j + 1;
-                                    if (printXLimit2old < i)
-                                        printXLimit2old = i;
-                                    if (printYLimit2old < j + 1)
-                                        printYLimit2old = j + 1;
+                                    changed = true;
+                                    if (nextMinX > i)
+                                        nextMinX = i;
+                                    if (nextMinY > j + 1)
+                                        nextMinY = j + 1;
+                                    if (nextMaxX < i)
+                                        nextMaxX = i;
+                                    if (nextMaxY < j + 1)
+                                        nextMaxY = j + 1;
                                 }
                         }
-                printXLimit1 = printXLimit1old;
-                printXLimit2 = printXLimit2old;
-                printYLimit1 = printYLimit1old;
-                printYLimit2 = printYLimit2old;
+                minX = nextMinX;
+                maxX = nextMaxX;
+                minY = nextMinY;
+                maxY = nextMaxY;
             }
-            while (lastRowChanged);
+            while (changed);
             // Stones still marked 2 have no liberty and are removed, and the count goes to the
             // other side.
             for (i = 0; i < _boardSize; i++)
