@@ -1578,10 +1578,10 @@ namespace Velrelin.GoGame
             miMarkLastStone.ShortcutKeys = (Keys.L | Keys.Control);
             miShowCoordinates.ShortcutKeys = (Keys.C | Keys.Control);
             miShowNumbers.ShortcutKeys = (Keys.M | Keys.Control);
-            miLast2.ShortcutKeys = (Keys.RButton | Keys.ShiftKey | Keys.Space | Keys.Control);
-            miLast5.ShortcutKeys = (Keys.LButton | Keys.MButton | Keys.ShiftKey | Keys.Space | Keys.Control);
-            miLast10.ShortcutKeys = (Keys.LButton | Keys.ShiftKey | Keys.Space | Keys.Control);
-            miLastAll.ShortcutKeys = (Keys.ShiftKey | Keys.Space | Keys.Control);
+            miLast2.ShortcutKeys = (Keys.D2 | Keys.Control);
+            miLast5.ShortcutKeys = (Keys.D5 | Keys.Control);
+            miLast10.ShortcutKeys = (Keys.D1 | Keys.Control);
+            miLastAll.ShortcutKeys = (Keys.D0 | Keys.Control);
         }
 
         public void ShortcutsOff()
