@@ -68,12 +68,12 @@ namespace Velrelin.GoGame
         }
         #endregion // Tree changed
 
-        #region Verical nodes
+        #region Vertical nodes
         public List<GoVertNode> VertNodes
         {
             get { return _nodes; }
         }
-        #endregion // Verical nodes
+        #endregion // Vertical nodes
 
         #region Max width
         /// <summary>
@@ -150,10 +150,7 @@ namespace Velrelin.GoGame
         {
             if (_problemSide == GoItemSide.None)
             {
-                // The loop repeats the same call once per node; one ChangeAllNodesEnabled(true)
-                // would give the same result.
-                foreach (GoVertNode vertNode in _nodes)
-                    ChangeAllNodesEnabled(true);
+                ChangeAllNodesEnabled(true);
                 return;
             }
 
@@ -1087,45 +1084,45 @@ namespace Velrelin.GoGame
 
             #region Search paths
             GoVariationsNode varNode = null;
-            GoMainVariationNode mainvarNode = null;
+            GoMainVariationNode mainVarNode = null;
 
             if (ActiveControl is GoVariationsNode)
             {
                 varNode = (GoVariationsNode)ActiveControl;
-                mainvarNode = varNode.Vert.MainVariation;
+                mainVarNode = varNode.Vert.MainVariation;
             }
             else if (ActiveControl is GoVertNode)
             {
                 varNode = ((GoVertNode)ActiveControl).Variations;
-                mainvarNode = ((GoVertNode)ActiveControl).MainVariation;
+                mainVarNode = ((GoVertNode)ActiveControl).MainVariation;
             }
             else if (ActiveControl is GoMainVariationNode)
             {
-                mainvarNode = (GoMainVariationNode)ActiveControl;
-                varNode = mainvarNode.Vert.Variations;
+                mainVarNode = (GoMainVariationNode)ActiveControl;
+                varNode = mainVarNode.Vert.Variations;
             }
             // The main variation is checked first, then the side variations in order; only point
             // moves can match.
-            if (mainvarNode != null)
+            if (mainVarNode != null)
             {
-                GoTreeLeaf leaf = GoTreeBranch.GetLeaf(mainvarNode.LeafPath);
+                GoTreeLeaf leaf = GoTreeBranch.GetLeaf(mainVarNode.LeafPath);
                 if (leaf is GoTreeMove &&
                     ((GoTreeMove)leaf).MoveType == GoMoveType.Stone &&
                     ((GoTreeMove)leaf).Position == position)
                 {
-                    ToMainVariation(mainvarNode);
+                    ToMainVariation(mainVarNode);
                     return true;
                 }
             }
             if (varNode == null) return false;
             int i = 0;
-            GoTreeLeaf mainLeaf;
+            GoTreeLeaf varLeaf;
             foreach (GoTreeLeafPath path in varNode.VariationPaths)
             {
-                mainLeaf = GoTreeBranch.GetLeaf(path);
-                if (mainLeaf is GoTreeMove &&
-                    ((GoTreeMove)mainLeaf).MoveType == GoMoveType.Stone &&
-                    ((GoTreeMove)mainLeaf).Position == position)
+                varLeaf = GoTreeBranch.GetLeaf(path);
+                if (varLeaf is GoTreeMove &&
+                    ((GoTreeMove)varLeaf).MoveType == GoMoveType.Stone &&
+                    ((GoTreeMove)varLeaf).Position == position)
                 {
                     ToVariation(varNode, i);
                     return true;
@@ -1494,11 +1491,11 @@ namespace Velrelin.GoGame
             if (node.Variations != null)
                 varList.AddRange(node.Variations.VariationPaths);
 
-            bool UpdatedTo = false;
+            bool updated = false;
             // The candidates are ordered as main variation (index 0, or an empty path when there
             // is none), the vertical node (index 1), then side variations from index 2. The switch
             // relies on that order.
-            for(int j = 0; j < varList.Count && !UpdatedTo; j++)
+            for(int j = 0; j < varList.Count && !updated; j++)
             {
                 GoTreeLeaf leaf = GoTreeBranch.GetLeaf(varList[j]);
                 if (leaf != null && 
@@ -1522,11 +1519,11 @@ namespace Velrelin.GoGame
                             ToVariation(node.Variations, j - 2);
                             break;
                     }
-                    UpdatedTo = true;
+                    updated = true;
                 }
             }
 
-            if (!UpdatedTo)
+            if (!updated)
                 return TryMoveResult.No;
             
             i = ToNextProblemMove();
