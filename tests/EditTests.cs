@@ -21,7 +21,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J14_ProblemModeOffersTryAgainUntilTheRightLine()
+        public void ProblemModeOffersTryAgainUntilTheRightLine()
         {
             using (App app = new App())
             {
@@ -45,7 +45,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J15_EditModeAddsMovesPassAndResign()
+        public void EditModeAddsMovesPassAndResign()
         {
             using (App app = new App())
             {
@@ -66,7 +66,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J16_SetupNodeTakesStonesDeletionsAndTheNextSide()
+        public void SetupNodeTakesStonesDeletionsAndTheNextSide()
         {
             using (App app = new App())
             {
@@ -91,7 +91,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J17_MarkersAreAddedByClickAndDeletedByASecondClick()
+        public void MarkersAreAddedByClickAndDeletedByASecondClick()
         {
             using (App app = new App())
             {
@@ -125,7 +125,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J18_EditInfoDialogChangesTheGameInfo()
+        public void EditInfoDialogChangesTheGameInfo()
         {
             using (App app = new App())
             {
@@ -146,7 +146,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J19_AnnotationsAndAnnotatorsAreEditedInTheirDialogs()
+        public void AnnotationsAndAnnotatorsAreEditedInTheirDialogs()
         {
             using (App app = new App())
             {
@@ -185,7 +185,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J20_TreeEditMenuInsertsDeletesAndMakesMain()
+        public void TreeEditMenuInsertsDeletesAndMakesMain()
         {
             using (App app = new App())
             {

@@ -53,7 +53,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J3_J4_SavedRecordOpensTheSame()
+        public void SavedRecordOpensTheSame()
         {
             using (App app = new App())
             {
@@ -77,7 +77,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J3_AFileOfAnotherFormatIsReportedAndTheRecordStays()
+        public void AFileOfAnotherFormatIsReportedAndTheRecordStays()
         {
             using (App app = new App())
             {
@@ -94,7 +94,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J5_ImportedSgfShowsItsMovesInfoAndVariations()
+        public void ImportedSgfShowsItsMovesInfoAndVariations()
         {
             using (App app = new App())
             {
@@ -118,7 +118,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J6_ExportedSgfImportsBackTheSame()
+        public void ExportedSgfImportsBackTheSame()
         {
             using (App app = new App())
             {
@@ -144,7 +144,7 @@ namespace Velrelin.GoGame.Tests
         [InlineData("(;B)", "Property value expected")]
         [InlineData("(;SZ[9];B[jj])", "Property value error")]
         [InlineData("(;GM[2])", "Not supported game")]
-        public void J5_SgfReadingErrorsLeaveTheRecordShown(string sgf, string message)
+        public void SgfReadingErrorsLeaveTheRecordShown(string sgf, string message)
         {
             using (App app = new App())
             {

@@ -8,7 +8,7 @@ namespace Velrelin.GoGame.Tests
     public class NavigationTests
     {
         [Fact]
-        public void J8_SteppingShowsEachPositionWithItsCaptures()
+        public void SteppingShowsEachPositionWithItsCaptures()
         {
             using (App app = new App())
             {
@@ -53,7 +53,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J9_VariationsNodeMainVariationNodeAndArrowKeys()
+        public void VariationsNodeMainVariationNodeAndArrowKeys()
         {
             using (App app = new App())
             {
@@ -97,7 +97,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J10_ShadowVariationsFollowTheClickedStone()
+        public void ShadowVariationsFollowTheClickedStone()
         {
             using (App app = new App())
             {

@@ -6,7 +6,7 @@ namespace Velrelin.GoGame.Tests
     public class StartTests
     {
         [Fact]
-        public void J1_MainWindowOpensWithTheGoSheetAndItsPanes()
+        public void MainWindowOpensWithTheGoSheetAndItsPanes()
         {
             using (App app = new App())
             {
@@ -23,7 +23,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J2_NewRecordReplacesTheOldOneOnTheChosenBoard()
+        public void NewRecordReplacesTheOldOneOnTheChosenBoard()
         {
             using (App app = new App())
             {
@@ -43,7 +43,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J7_TitleShowsTheFileNameAndWhetherTheRecordChanged()
+        public void TitleShowsTheFileNameAndWhetherTheRecordChanged()
         {
             using (App app = new App())
             {

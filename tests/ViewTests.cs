@@ -18,7 +18,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J11_ViewOptionsChangeTheBoardAndTheTree()
+        public void ViewOptionsChangeTheBoardAndTheTree()
         {
             using (App app = new App())
             {
@@ -48,7 +48,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J12_AnnotationPaneShowsGradesCommentsAndMarkersOfEachNode()
+        public void AnnotationPaneShowsGradesCommentsAndMarkersOfEachNode()
         {
             using (App app = new App())
             {
@@ -66,7 +66,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J12_EveryMoveStartsAtItsFirstAnnotation()
+        public void EveryMoveStartsAtItsFirstAnnotation()
         {
             using (App app = new App())
             {
@@ -99,7 +99,7 @@ namespace Velrelin.GoGame.Tests
         }
 
         [Fact]
-        public void J13_InfoPaneAndBoardTitleFollowTheLastInfoNode()
+        public void InfoPaneAndBoardTitleFollowTheLastInfoNode()
         {
             using (App app = new App())
             {
