@@ -1204,6 +1204,7 @@ namespace Velrelin.GoGame
 
             _callEventHandlers = true;
             ActiveControl = AddNodes(mainPath, varPaths);
+            ActiveControl.Focus();
             if (ProblemMode)
                 ToNextProblemMove();
             ChangeNodesEnabled();

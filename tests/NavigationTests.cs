@@ -69,9 +69,11 @@ namespace Velrelin.GoGame.Tests
                 Assert.Same(app.Node(13), app.Tree.CurrentNode);
                 app.Click("btnEditMode");
 
+                app.Select(variations);
                 App.Call(variations, "OnClick", EventArgs.Empty);
                 App.Pump();
                 Assert.True(variations.IsDisposed);
+                Assert.True(app.Tree.CurrentNode.Focused);
                 Assert.Equal("E6", app.Node(13).Text);
                 Assert.Contains("B E6", app.Stones());
                 Assert.Equal("D5", app.Node(13).MainVariation.Text);
